@@ -1,0 +1,81 @@
+using UnityEngine;
+
+public class timer : MonoBehaviour {
+
+	public float timeCount;
+	float mMin;
+	float mSec;
+	string minStr;
+	string secStr;
+
+	public GameObject gameOver;
+	public GameObject gamefinish;
+
+	bool active = true;
+
+	bool endGame = false;
+
+	public bool stop = false;
+
+	void Start(){
+
+		// timeCount is configured in minutes; convert it once to seconds, e.g. 2 becomes 120.
+		timeCount = timeCount*60;
+
+	}
+
+	void Update () {
+
+		if (stop)
+			return;
+
+		if (gameOver.activeSelf || gamefinish.activeSelf) { //if the game is over, stop the timer.
+
+			stop = true; //stop the timer.
+
+		}
+
+
+		if (active) {
+
+			timeCount -= Time.deltaTime;
+			mMin = timeCount / 60;
+			mSec = timeCount % 60;
+			minStr = mMin + "";
+			secStr = mSec + "";
+
+			// A seconds value under ten, such as "7.3", has its dot at index 1, so it is padded to
+			// ":07".
+			if (secStr.Substring (1, 1).Equals (".")) {
+				transform.GetComponent<UILabel> ().text = "" + minStr.Substring (0, 1) + ":0" + secStr.Substring (0, 1);
+			} else {
+				transform.GetComponent<UILabel> ().text = "" + minStr.Substring (0, 1) + ":" + secStr.Substring (0, 2);
+			}
+		}
+
+		if (mMin <= 0 && mSec <= 0 && active) { //once the time runs out, game over.
+			
+			// Clearing active makes the end-game steps below run only once.
+			active = false;
+			endGame = true;
+
+		}
+
+		if (endGame) {
+
+			endGame = false;
+
+			if(!gameOver.activeSelf && !gamefinish.activeSelf){ //if the game is not over.
+				gameOver.transform.gameObject.SetActive(true); //activate the game over image.
+			}
+
+			transform.GetComponent<UILabel> ().text = "00:00";
+
+			PlayerPrefs.SetInt ("speed",0);
+			Camera.main.GetComponent<AudioSource>().Stop ();
+
+		}
+
+	}
+
+}
