@@ -105,9 +105,8 @@ public class AppChair : MonoBehaviour {
 		{
 			ShowAd();
 		}
-
-
-		if(currentScene == "LevelScene" && prevScene != "MainMenu" && prevScene != "TrainSelect")
+		// A reloaded LevelScene shows one ad, not two.
+		else if(currentScene == "LevelScene" && prevScene != "MainMenu" && prevScene != "TrainSelect")
 		{
 			ShowAd();
 		}
