@@ -137,8 +137,8 @@ namespace UnityEngine
 
 		internal bool Due(bool endOfFrame)
 		{
-			if (endOfFrame || wait is WaitForEndOfFrame) return endOfFrame && wait is WaitForEndOfFrame;
-			return frame < Time.frameCount && Engine.time >= at - 1e-6;
+			if (wait is WaitForEndOfFrame) return endOfFrame;
+			return !endOfFrame && frame < Time.frameCount && Engine.time >= at - 1e-6;
 		}
 	}
 
@@ -392,8 +392,8 @@ namespace UnityEngine
 			try { scenes[index].build(); }
 			finally { loading = false; }
 			foreach (var o in objects.ToArray())
-				foreach (var b in o.components.OfType<MonoBehaviour>().ToArray())
-					if (!b.awake && o.activeInHierarchy && !o.destroyed) Wake(b);
+				if (o.activeInHierarchy && !o.destroyed)
+					foreach (var b in o.components.OfType<MonoBehaviour>().ToArray()) if (!b.awake) Wake(b);
 			Flush();
 			Console.WriteLine("Loaded scene " + scenes[index].name);
 			if (!first) Broadcast("OnLevelWasLoaded", index);
