@@ -260,6 +260,9 @@ public class JobTests
 		Assert.Equal("TransparentGreen (Instance)", Material("PassCheckpoint"));
 		Assert.Equal("3/3", Label("Counter"));
 		Assert.True(On("LevelFinish"));
+		Play("Level1", "enter Station", "enter Front", "enter End", "wait 5.2");
+		Assert.Null(Obj("Passenger1"));
+		Assert.Equal("3/3", Label("Counter"));
 	}
 
 	[Fact]

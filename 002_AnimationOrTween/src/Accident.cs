@@ -13,7 +13,7 @@ public class Accident : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision col) {
 
-		if(col.transform.parent.tag.Equals("Train")) {
+		if(col.transform.parent != null && col.transform.parent.tag.Equals("Train")) {
 			col.transform.parent.GetComponent<AudioSource>().Stop();
 			PlayerPrefs.SetInt("speed", 0);
 			col.transform.parent.tag="Crash";

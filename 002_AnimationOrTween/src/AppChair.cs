@@ -62,7 +62,8 @@ public class AppChair : MonoBehaviour {
 	void SafetyTimerStart ()
 	{
 		// Stopping every coroutine also cancels a pending WaitFirst, so the first ad does not
-		// follow a fresh one.
+		// follow a fresh one; the fresh one counts as the first.
+		firstShown = true;
 		StopAllCoroutines();
 		StartCoroutine(SafetyTimer());
 	}

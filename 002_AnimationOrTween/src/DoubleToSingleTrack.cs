@@ -17,7 +17,7 @@ public class DoubleToSingleTrack : MonoBehaviour {
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.transform.parent.tag.Equals("Train"))
+        if (col.transform.parent != null && col.transform.parent.tag.Equals("Train"))
         {
             // The additional pair is optional and is only switched when both are assigned.
             if (additionalcurrentTrack&&additionalotherTrack)

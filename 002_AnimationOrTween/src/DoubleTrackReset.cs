@@ -11,7 +11,7 @@ public class DoubleTrackReset : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
     {
-        if (col.transform.parent.tag.Equals("Train"))
+        if (col.transform.parent != null && col.transform.parent.tag.Equals("Train"))
         {
             for (int i = 0; i < DoubleTrack.Length; i++)
             {

@@ -23,7 +23,7 @@ public class GreenScript : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.transform.parent.tag.Equals("Train"))
+        if (col.transform.parent != null && col.transform.parent.tag.Equals("Train"))
         {
             // Destroy only takes effect at the end of the frame, so the rest of this method still
             // runs.

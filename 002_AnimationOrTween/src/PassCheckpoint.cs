@@ -46,7 +46,10 @@ public class PassCheckpoint : MonoBehaviour {
                 sec = 0;
                 frontBool = false;
                 endBool = false;
-                checkpointObj.gameObject.GetComponent<Renderer>().material = Green;
+                if (checkpointObj)
+                {
+                    checkpointObj.gameObject.GetComponent<Renderer>().material = Green;
+                }
                 // The running total grows by this station's group; 3 earlier plus 4 here gives 7.
                 passengers = passengers + passengerObj.Length;
                 foreach (GameObject pass in passengerObj)

@@ -9,7 +9,7 @@ public class RedScript : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.transform.parent.tag.Equals("Train"))
+        if (col.transform.parent != null && col.transform.parent.tag.Equals("Train"))
         {
             Destroy(gameObject);
             PlayerPrefs.SetInt("speed", 0);

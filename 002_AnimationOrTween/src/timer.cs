@@ -41,15 +41,15 @@ public class timer : MonoBehaviour {
 			timeCount -= Time.deltaTime;
 			mMin = timeCount / 60;
 			mSec = timeCount % 60;
-			minStr = mMin + "";
+			minStr = (int)mMin + "";
 			secStr = mSec + "";
 
-			// A seconds value under ten, such as "7.3", has its dot at index 1, so it is padded to
-			// ":07".
-			if (secStr.Substring (1, 1).Equals (".")) {
-				transform.GetComponent<UILabel> ().text = "" + minStr.Substring (0, 1) + ":0" + secStr.Substring (0, 1);
+			// A seconds value under ten, such as "7.3" or "7", has its dot at index 1 or is one
+			// character long, so it is padded to ":07".
+			if (secStr.Length < 2 || secStr.Substring (1, 1).Equals (".")) {
+				transform.GetComponent<UILabel> ().text = "" + minStr + ":0" + secStr.Substring (0, 1);
 			} else {
-				transform.GetComponent<UILabel> ().text = "" + minStr.Substring (0, 1) + ":" + secStr.Substring (0, 2);
+				transform.GetComponent<UILabel> ().text = "" + minStr + ":" + secStr.Substring (0, 2);
 			}
 		}
 
