@@ -17,7 +17,7 @@ public class CutCamera : MonoBehaviour {
 	private float count;
 	void Update () {
 		if(act) {
-			count += 1.0f * Time.deltaTime;
+			count += Time.deltaTime;
 			if(count > 3f) {
 				count = 0.0f;
 				act = false;

@@ -37,7 +37,7 @@ public class GreenScript : MonoBehaviour
             {
                 // Setting speed to 0 stops the train alongside the finish screen.
                 PlayerPrefs.SetInt("speed", 0);
-                gameFinish.transform.gameObject.SetActive(true);
+                gameFinish.SetActive(true);
             }
             else
             {

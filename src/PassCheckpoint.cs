@@ -31,14 +31,14 @@ public class PassCheckpoint : MonoBehaviour {
             {
                 // The checkpoint turns orange while waiting unless it already shows the instanced
                 // green material from an earlier stop.
-                if (!checkpointObj.gameObject.GetComponent<Renderer>().material.name.Equals("TransparentGreen (Instance)"))
+                if (!checkpointObj.GetComponent<Renderer>().material.name.Equals("TransparentGreen (Instance)"))
                 {
-                    checkpointObj.gameObject.GetComponent<Renderer>().material = Orange;
+                    checkpointObj.GetComponent<Renderer>().material = Orange;
                 }
             }
             // Dwell time counts up only while both flags hold; leaving either marker resets it to
             // zero.
-            sec = sec + 1f * Time.deltaTime;
+            sec = sec + Time.deltaTime;
 
             if (sec > 5f)
             {
@@ -48,7 +48,7 @@ public class PassCheckpoint : MonoBehaviour {
                 endBool = false;
                 if (checkpointObj)
                 {
-                    checkpointObj.gameObject.GetComponent<Renderer>().material = Green;
+                    checkpointObj.GetComponent<Renderer>().material = Green;
                 }
                 // The running total grows by this station's group; 3 earlier plus 4 here gives 7.
                 passengers = passengers + passengerObj.Length;

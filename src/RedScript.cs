@@ -13,7 +13,7 @@ public class RedScript : MonoBehaviour
         {
             Destroy(gameObject);
             PlayerPrefs.SetInt("speed", 0);
-            gameOver.transform.gameObject.SetActive(true);
+            gameOver.SetActive(true);
 
         }
     }

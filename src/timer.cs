@@ -47,9 +47,9 @@ public class timer : MonoBehaviour {
 			// A seconds value under ten, such as "7.3" or "7", has its dot at index 1 or is one
 			// character long, so it is padded to ":07".
 			if (secStr.Length < 2 || secStr.Substring (1, 1).Equals (".")) {
-				transform.GetComponent<UILabel> ().text = "" + minStr + ":0" + secStr.Substring (0, 1);
+				transform.GetComponent<UILabel> ().text = minStr + ":0" + secStr.Substring (0, 1);
 			} else {
-				transform.GetComponent<UILabel> ().text = "" + minStr + ":" + secStr.Substring (0, 2);
+				transform.GetComponent<UILabel> ().text = minStr + ":" + secStr.Substring (0, 2);
 			}
 		}
 
@@ -66,7 +66,7 @@ public class timer : MonoBehaviour {
 			endGame = false;
 
 			if(!gameOver.activeSelf && !gamefinish.activeSelf){ //if the game is not over.
-				gameOver.transform.gameObject.SetActive(true); //activate the game over image.
+				gameOver.SetActive(true); //activate the game over image.
 			}
 
 			transform.GetComponent<UILabel> ().text = "00:00";
