@@ -16,7 +16,7 @@ public class AutoType : MonoBehaviour {
 	
 	public GameObject Train;
 	void Awake() {
-		// Font size scales with screen width, e.g. 1920 pixels gives 64.
+		// Font size scales with screen width.
 		GetComponent<GUIText>().fontSize =  Screen.width/ 30;
 	}
 

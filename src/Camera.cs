@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// Explicit values fix the numbers Unity stores for serialized fields.
+/// </summary>
 [System.Serializable]
 public enum FollowType
 {
-	/// <summary>
-	/// Explicit values fix the numbers Unity stores for serialized fields.
-	/// </summary>
 	Simple = 0,
 	Facing = 1,
 	SmoothFacing = 2,
@@ -15,12 +15,12 @@ public enum FollowType
 	SmoothFacing2D = 6
 }
 
+/// <summary>
+/// Reordering or renumbering changes what saved scenes load as.
+/// </summary>
 [System.Serializable]
 public enum LoopType
 {
-	/// <summary>
-	/// Reordering or renumbering changes what saved scenes load as.
-	/// </summary>
 	Once = 0,
 	Cycled = 1,
 	PingPong = 2,

@@ -32,7 +32,7 @@ public class CameraController : MonoBehaviour {
 		if(CFInput.GetKeyDown(KeyCode.C)) {
 			cameras[activatedCamera].SetActive(false);
 				activatedCamera++;
-			// With three cameras, index 3 wraps back to 0.
+			// Past the last camera, the index wraps back to 0.
 			if(activatedCamera >= cameras.Length) {
 				activatedCamera = 0;
 			}

@@ -29,8 +29,7 @@ public class GreenScript : MonoBehaviour
             // runs.
             Destroy(gameObject);
             col.transform.parent.GetComponent<AudioSource>().Play();
-            // The count is read from textScript on every hit, so every box shares one total; with
-            // 3 boxes left, this hit stores 2.
+            // The count is read from textScript on every hit, so every box shares one total.
             count = guiObj.GetComponent<textScript>().count;
             count = count - 1;
             if (count <= 0)

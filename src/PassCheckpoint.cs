@@ -50,7 +50,7 @@ public class PassCheckpoint : MonoBehaviour {
                 {
                     checkpointObj.GetComponent<Renderer>().material = Green;
                 }
-                // The running total grows by this station's group; 3 earlier plus 4 here gives 7.
+                // The running total grows by this station's group.
                 passengers = passengers + passengerObj.Length;
                 foreach (GameObject pass in passengerObj)
                 {

@@ -19,7 +19,7 @@ public class timer : MonoBehaviour {
 
 	void Start(){
 
-		// timeCount is configured in minutes; convert it once to seconds, e.g. 2 becomes 120.
+		// timeCount is configured in minutes; convert it once to seconds.
 		timeCount = timeCount*60;
 
 	}
